@@ -1,0 +1,64 @@
+using UnityEngine;
+
+/**
+ **子弹移动状态
+ **/
+namespace GameLogical.GameEnitity.AI
+{
+    public class BulletMoveMoveState : CStateBase<CBullet>
+    {
+        protected static BulletMoveMoveState instance;
+
+        public void Release()
+        {
+
+        }
+
+        public void Enter(CBullet type)
+        {
+
+        }
+
+        public void Execute(CBullet type, float time)
+        {
+            type.m_object.transform.position += type.m_data.direct.normalized*time*type.speed;
+            Vector3 m_fVector11 = -type.m_object.transform.up;
+            Vector3 fparam3 = type.m_data.direct;
+            Vector3 v3 = Vector3.Cross(m_fVector11, fparam3);
+            float m_fAngle = Vector3.Angle(m_fVector11, fparam3);//求出两向量之间的夹角  
+            if (v3.z < 0)
+            {
+                m_fAngle = -m_fAngle;
+            }
+            type.m_object.transform.localRotation = Quaternion.Euler(new Vector3(0f,0f,type.m_object.transform.localRotation.eulerAngles.z + m_fAngle));
+            if (!type.IsInBackground())
+            {
+                type.Release();
+            }
+        }
+
+        public void Exit(CBullet type)
+        {
+
+        }
+
+        public void OnMessage(CBullet type, GameEvent.EventMessageBase data)
+        {
+
+        }
+
+        public AIState GetState()
+        {
+            return AIState.AI_STATE_STAND;
+        }
+
+        public static BulletMoveMoveState getInstance()
+        {
+            if (instance == null)
+            {
+                instance = new BulletMoveMoveState();
+            }
+            return instance;
+        }
+    }
+}
