@@ -4,7 +4,6 @@ using GameLogical;
 using GameLogical.GameEnitity;
 using GameLogical.GameEnitity.AI;
 using System.Collections.Generic;
-using AttribDefine;
 
 /// <summary>
 /// The player boat. Each timed effect pairs a limit in m_data with a counter in m_petAIData; a

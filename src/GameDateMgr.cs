@@ -3,63 +3,6 @@ using GameLogical;
 using System.Collections.Generic;
 using common;
 using System;
-public enum ItemSkillType
-{
-	scaleItem = 1,
-	wudi = 2,
-	addBlood = 3,
-	stopShooot = 4,
-	redussShoot = 5
-}
-public enum PlayerPrefsString
-{
-	isDoubleGold,
-	BoatId,
-	BoatIdList,
-	BoatManber,
-	BoatLevel,
-	Energy,
-	Month,
-	Day,
-	LastAddEnergy,
-	isBuyBoat3,
-	isBuyBoat4,
-	Sound,
-	Music,
-	Garity,
-	Score,
-	Ttoal,
-	isBuyTodayFirstGift,
-
-	Skill1Num,
-	Skill2Num,
-	Skill3Num,
-	Skill4Num,
-	Skill5Num,
-
-	isfirsetpriches,
-	firstpriches,
-	friendNum,
-	friendName,
-	addFriendNUm,
-
-	isFiveGiftGet,
-	isBuyChapter3,
-	gift5GetDay,
-	chapterList,
-	levelList,
-	onlineTime,
-	lastgetgifttime,
-
-	farmersNum,
-	primaryNum,
-	masterNum,
-	professionalNum,
-	SpeedUp,
-	BigSpeedUp,
-	Drug,
-
-}
 public class GameDateMgr : Singleton<GameDateMgr>
 {
 	private Dictionary<ItemSkillType, int> itemDic = new Dictionary<ItemSkillType, int> ();

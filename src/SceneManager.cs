@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using GameLogical.GameEnitity;
 using GameLogical;
-using GameLogical.Fsm;
 using common;
 
 

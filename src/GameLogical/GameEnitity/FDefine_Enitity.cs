@@ -61,6 +61,16 @@ namespace GameLogical.GameEnitity
         eEventMessageType_Destroy,
     }
 
+    //道具种类(道具名称前的数字)
+    public enum PropKind
+    {
+        //玩家拾取的道具类型最大值(1能量 2炸弹 3磁铁), 更大的是障碍
+        PROP_GRAIN = 3,
+
+        //加速带: 玩家的船经过无效果, 其他船碰到后加速
+        PROP_ACCELERATE = 8,
+    }
+
     public enum AreaType
     { 
         /// <summary>

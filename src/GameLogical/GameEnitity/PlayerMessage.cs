@@ -16,7 +16,7 @@ namespace GameLogical.GameEnitity
             // Model and action together choose the handler, so both must be set before the message
             // is sent.
             eventMessageModel = GameEvent.EventMessageModel.eEventMessageModel_Player;
-            eventMessageAction = (int)PlayerState.eEventMessageType_Start;
+            eventMessageAction = (int)PlayerState.eEventMessageType_Nornal;
         }
     }
 
