@@ -32,7 +32,10 @@ public static class MainScene
         GameObject camera = Node("Camera", root);
         camera.tag = "MainCamera";
         camera.AddComponent<Camera>().orthographicSize = 1;
-        Node("MainUI", camera).AddComponent<MainUI>();
+        GameObject mainUI = Node("MainUI", camera);
+        mainUI.AddComponent<MainUI>();
+        // The boat panel's list holds one entry per boat.
+        for (int boat = 1; boat <= 4; boat++) mainUI.transform.Find("Change/Boat/BoatList/GragonBoat" + boat);
         GameObject gift = Node("Gift", camera);
         gift.AddComponent<Gift>();
         gift.SetActive(false);

@@ -817,6 +817,7 @@ public class MainUI : MonoBehaviour
 
             if (tem1.Score <= Singleton<GameDateMgr>.GetInstance().GetScores())
             {
+                Singleton<GameDateMgr>.GetInstance().nowClickBuyChapter = int.Parse(go.name);
                 Singleton<UIManager>.GetInstance().ShowGiftPanel(13);
             }
             else

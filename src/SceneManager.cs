@@ -543,7 +543,8 @@ public class SceneManager : MonoBehaviour
             initPoint.transform.localScale = Vector3.one;
             initPoint.transform.position = nowpos;
         }
-        // Only the knob's local x is kept, clamped to ±30.
+        // Only the knob's local x is kept, clamped to ±30; inside that, it takes the touch's x from
+        // the screen centre, so a touch right of centre steers right.
         Transform joyStick = initPoint.transform.FindChild("JoyStick/Sprite/Sprite");
         joyStick.position = nowpos;
         if (joyStick.localPosition.x < -30)
@@ -556,7 +557,7 @@ public class SceneManager : MonoBehaviour
         }
         else
         {
-            joyStick.localPosition = new Vector3(nowpos.x, 0, 0);
+            joyStick.localPosition = new Vector3(transform.InverseTransformPoint(nowpos).x, 0, 0);
         }
         // A dead zone of ±2 ignores near-centre touches.
         if (joyStick.localPosition.x < 2 && joyStick.localPosition.x > -2) return;

@@ -47,7 +47,7 @@ public class main : MonoBehaviour {
     }
     public IEnumerator CreateGetHttpResponse()
     {
-        WWW www = new WWW("http://203.0.113.10/config.txt");
+        WWW www = new WWW("http://" + Singleton<GameDateMgr>.GetInstance().SDKWebLoginIp + ":" + Singleton<GameDateMgr>.GetInstance().SDKWebLoginPort + "/config.txt");
         // Waits until the download finishes.
         yield return www;
         string wwwText = www.text;

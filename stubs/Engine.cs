@@ -225,6 +225,9 @@ namespace UnityEngine
         public bool isDone { get { return download.IsCompleted; } }
         public string text { get { return download.IsCompletedSuccessfully ? download.Result : ""; } }
         public string error { get { return download.IsFaulted ? download.Exception.InnerException.Message : null; } }
+
+        // A frame lasts at most its length in real time while a download is pending.
+        internal void Wait() { ((IAsyncResult)download).AsyncWaitHandle.WaitOne(TimeSpan.FromSeconds(StandIn.FrameLength)); }
     }
 
     public class AndroidJavaException : Exception
