@@ -489,7 +489,7 @@ public class SceneManager : MonoBehaviour
             // reads past the last entry.
             if ((int)distance >= nextInistDistance && otherIdIndex != lockOtherIndex && otherIdIndex < othersId.Length)
             {
-                nextInistDistance = ((GameLogical.OthersMoudleData)Singleton<fileMgr>.GetInstance().GetData(othersId[otherIdIndex], CsvType.CSV_TYPE_OTHER)).distance;
+                if (otherIdIndex + 1 < othersId.Length) nextInistDistance = ((GameLogical.OthersMoudleData)Singleton<fileMgr>.GetInstance().GetData(othersId[otherIdIndex + 1], CsvType.CSV_TYPE_OTHER)).distance;
 
                 GameLogical.OthersMoudleData lmd = (GameLogical.OthersMoudleData)Singleton<fileMgr>.GetInstance().GetData(othersId[otherIdIndex], CsvType.CSV_TYPE_OTHER);
                 // OtherId 100 and above are items; anything lower is a monster, matching the count

@@ -230,6 +230,7 @@ public class SceneUI : MonoBehaviour
                 int num = Random.Range(0, gift.Length);
                 Singleton<GameDateMgr>.GetInstance().isShowResult = true;
                 Singleton<UIManager>.GetInstance().ShowGiftPanel(int.Parse(gift[num]));
+                Time.timeScale = 0;
             }
             else
             {
