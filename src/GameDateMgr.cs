@@ -218,9 +218,7 @@ public class GameDateMgr : Singleton<GameDateMgr>
 			PlayerPrefs.SetInt (PlayerPrefsString.isDoubleGold.ToString (), value ? 1 : 0 ); 
 		}
 		get { 
-			// A stored 0, or no key at all, reads as true, and a stored 1 reads as false, the
-			// opposite of what the setter writes.
-			return PlayerPrefs.GetInt (PlayerPrefsString.isDoubleGold.ToString (), 0) == 0 ? true : false; 
+			return PlayerPrefs.GetInt (PlayerPrefsString.isDoubleGold.ToString (), 0) == 0 ? false : true; 
 		}
 	}
 

@@ -334,8 +334,9 @@ public class SceneUI : MonoBehaviour
                 transform.FindChild("Result/Win/s3").GetComponent<UISprite>().spriteName = "sing2";
             }
 
-            // Stores the star count for the level just played.
-            Singleton<GameDateMgr>.GetInstance().SetLevelList(Singleton<GameDateMgr>.GetInstance().nowClickLevel, starNum);
+            // Stores the star count for the level just played, by its row in the chapter.
+            int firstLevel = ((ChapterMoudleData)Singleton<fileMgr>.GetInstance().GetData(Singleton<GameDateMgr>.GetInstance().nowClickChapter, CsvType.CSV_TYPE_CHAPTER)).levelIds[0];
+            Singleton<GameDateMgr>.GetInstance().SetLevelList(Singleton<GameDateMgr>.GetInstance().nowClickLevel - firstLevel + 1, starNum);
         }
         else
         {

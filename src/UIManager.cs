@@ -277,10 +277,12 @@ public class UIManager : Singleton<UIManager>
                 Singleton<GameDateMgr>.GetInstance().drungCount+=10;
                 break;
             case 4: Singleton<GameDateMgr>.GetInstance().SetBoatIdList(3);
+                Singleton<GameDateMgr>.GetInstance().isBuyBoat3 = true;
                 // Unlocks the boat first, so the buy buttons refresh with it included.
                 mainUIClass.SetBoatBuyBotton();
                 break;
             case 5: Singleton<GameDateMgr>.GetInstance().SetBoatIdList(4);
+                Singleton<GameDateMgr>.GetInstance().isBuyBoat4 = true;
                 mainUIClass.SetBoatBuyBotton();
                 break;
             case 6: Singleton<GameDateMgr>.GetInstance().isDoubleGold = true;
