@@ -152,12 +152,11 @@ public class GameDateMgr : Singleton<GameDateMgr>
 						strNew += Star.ToString ();
 					}
 				}
-				// Each new chapter string ends with a comma, and the join before it has none, so
-				// with one stored entry "10" the result becomes "10" + "000," and the two merge
-				// into "10000,"; split uses RemoveEmptyEntries so a trailing comma is harmless.
+				// Each new chapter string ends with a comma; split uses RemoveEmptyEntries so a
+				// trailing or leading comma is harmless.
 				strNew += ",";
 			}	
-			rtnSTR = string.Join (",", chapterString) + strNew;
+			rtnSTR = string.Join (",", chapterString) + "," + strNew;
 		}	
 		PlayerPrefs.SetString (PlayerPrefsString.levelList.ToString (), rtnSTR);
 	}
