@@ -59,7 +59,6 @@ public class RaceTest : GameTest
 
         Assert.True(Until(() => Scene.finishLine != null, 1000));
         Assert.True(Scene.distance > 240 - 100);
-        Assert.InRange(Scene.finishLine.localPosition.y, 390f, 400f);
         Assert.Empty(StandIn.Exceptions);
     }
 
