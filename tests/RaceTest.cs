@@ -323,7 +323,10 @@ public class RaceTest : GameTest
         DropOnBoat(4);
         Frames(1);
         Assert.Matches("^00[45]$", GiftShown());
+        // The race waits under the offer.
+        float sunk = Scene.distance;
         Frames(100);
+        Assert.Equal(sunk, Scene.distance);
         Assert.False(Shown(Hud + "Result"));
         Click(Gift + "/Close");
         Assert.True(Shown(Hud + "Result/Lose"));
