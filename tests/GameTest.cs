@@ -41,6 +41,12 @@ public abstract class GameTest
     protected static void StartRace(int row)
     {
         StartGame();
+        PlayRow(row);
+    }
+
+    // From the menu: a level row of the open chapter.
+    protected static void PlayRow(int row)
+    {
         Click(Menu + "MainButton/Star");
         Click(Menu + "Level/LevelList/" + row);
         Frames(2);

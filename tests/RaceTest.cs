@@ -268,9 +268,7 @@ public class RaceTest : GameTest
 
         // One hit: two stars.
         Click(Hud + "Result/Win/Back");
-        Click(Menu + "MainButton/Star");
-        Click(Menu + "Level/LevelList/2");
-        Frames(2);
+        PlayRow(2);
         DropOnBoat(5);
         Frames(1);
         Scene.distance = 299.9f;
@@ -281,9 +279,7 @@ public class RaceTest : GameTest
 
         // As many hits as the level allows: one star.
         Click(Hud + "Result/Win/Back");
-        Click(Menu + "MainButton/Star");
-        Click(Menu + "Level/LevelList/3");
-        Frames(2);
+        PlayRow(3);
         for (int i = 0; i < 3; i++)
         {
             DropOnBoat(5);
@@ -338,9 +334,7 @@ public class RaceTest : GameTest
         // With both boats bought there is nothing to offer: the result shows at once.
         Click(Hud + "Result/Lose/Back");
         Data.isBuyBoat3 = Data.isBuyBoat4 = true;
-        Click(Menu + "MainButton/Star");
-        Click(Menu + "Level/LevelList/1");
-        Frames(2);
+        PlayRow(1);
         Click(Gift + "/Close");
         DropOnBoat(4);
         Frames(1);
