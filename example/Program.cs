@@ -4,8 +4,8 @@ using UnityEngine;
 
 /// <summary>
 /// Unity's part: builds the main scene, then runs the steps given as arguments, in order:
-/// frames N, click PATH, touch X Y, key NAME, screen. CONFIG_PORT names the config server's port
-/// on 127.0.0.1 (8080 when unset).
+/// frames N, click PATH, slide PATH VALUE, touch X Y, key NAME, screen. CONFIG_PORT names the
+/// config server's port on 127.0.0.1 (8080 when unset).
 /// </summary>
 public static class Program
 {
@@ -22,6 +22,12 @@ public static class Program
                 case "click":
                     GameObject target = GameObject.Find(args[++i]);
                     if (target == null || !StandIn.Click(target)) Console.WriteLine("click: nothing takes a click at " + args[i]);
+                    break;
+                case "slide":
+                    GameObject slider = GameObject.Find(args[++i]);
+                    float value = float.Parse(args[++i], CultureInfo.InvariantCulture);
+                    if (slider == null) Console.WriteLine("slide: no slider at " + args[i - 1]);
+                    else slider.GetComponent<UISlider>().value = value;
                     break;
                 case "touch":
                     Vector2 point = new Vector2(float.Parse(args[++i], CultureInfo.InvariantCulture), float.Parse(args[++i], CultureInfo.InvariantCulture));

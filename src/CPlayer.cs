@@ -77,7 +77,11 @@ public class CPlayer : CCreature
             m_petAIData.SpeedUpCD += deltaTime;
             if (m_petAIData.SpeedUpCD >= m_data.SpeedUpCd)
             {
+                int speed = GameDateMgr.GetInstance().changeSpeed;
                 GameDateMgr.GetInstance().changeSpeed = -m_data.SpeedUpValu;
+                // What the clamp at 0 kept back, a running slow has taken already: its end gives
+                // back that much less.
+                m_data.SpeedDpwnValu -= m_data.SpeedUpValu - (speed - GameDateMgr.GetInstance().changeSpeed) / 10;
                 UIManager.GetInstance().SetAnimationFrame(12);
                 m_data.SpeedUpCd = 0;
                 m_petAIData.SpeedUpCD = 0;
@@ -89,11 +93,14 @@ public class CPlayer : CCreature
         if (m_data.SpeedDpwnCd != 0)
         {
             m_petAIData.SpeedDownCD += deltaTime;
-            // When the slow-down ends, changeSpeed becomes plus the slow value. For example, it
-            // goes to +50 three seconds after a type 5 hit set it to -50.
+            // When the slow-down ends, changeSpeed gets back what the hit took: with no boost
+            // running, the clamp at 0 let a type 5 hit take nothing, and nothing comes back.
             if (m_petAIData.SpeedDownCD >= m_data.SpeedDpwnCd)
             {
-                GameDateMgr.GetInstance().changeSpeed = m_data.SpeedDpwnValu;
+                if (m_data.SpeedDpwnValu != 0)
+                {
+                    GameDateMgr.GetInstance().changeSpeed = m_data.SpeedDpwnValu;
+                }
                 UIManager.GetInstance().SetAnimationFrame(12);
                 m_data.SpeedDpwnCd = 0;
                 m_petAIData.SpeedDownCD = 0;
@@ -146,13 +153,15 @@ public class CPlayer : CCreature
                                 m_data.StarMaxHit--;
 
                                 // The limit is set and the counter zeroed together, so a repeat
-                                // hit restarts the full three seconds. changeSpeed is overwritten,
-                                // not added to.
+                                // hit restarts the full three seconds. SpeedDpwnValu records how
+                                // far changeSpeed really fell: the clamp at 0 can make it less than
+                                // 50.
                                 m_data.SpeedDpwnCd = 3;
                                 UIManager.GetInstance().SetAnimationFrame(6);
                                 m_petAIData.SpeedDownCD = 0;
-                                m_data.SpeedDpwnValu = 50;
+                                m_data.SpeedDpwnValu = GameDateMgr.GetInstance().changeSpeed;
                                 GameDateMgr.GetInstance().changeSpeed = -50;
+                                m_data.SpeedDpwnValu = (m_data.SpeedDpwnValu - GameDateMgr.GetInstance().changeSpeed) / 10;
                                 EnitityMgr.GetInstance().GetPlayer().m_object.transform.FindChild("SpeedUp").gameObject.SetActive(false);
                                 break;
 
@@ -170,8 +179,9 @@ public class CPlayer : CCreature
                                 m_data.StarMaxHit--;
                                 // Type 7 costs 10 and slows by 30 for three seconds.
                                 m_data.SpeedDpwnCd = 3;
-                                m_data.SpeedDpwnValu = 30;
+                                m_data.SpeedDpwnValu = GameDateMgr.GetInstance().changeSpeed;
                                 GameDateMgr.GetInstance().changeSpeed = -30;
+                                m_data.SpeedDpwnValu = (m_data.SpeedDpwnValu - GameDateMgr.GetInstance().changeSpeed) / 10;
                                 m_petAIData.SpeedDownCD = 0;
                                 UIManager.GetInstance().SetAnimationFrame(6);
                                 EnitityMgr.GetInstance().GetPlayer().m_object.transform.FindChild("SpeedUp").gameObject.SetActive(false);

@@ -122,7 +122,7 @@ public class SDKMgr:MonoBehaviour
             case SDKMessage.CANCEL:
                 {
                     s = args.ToString();
-                    Singleton<GameDateMgr>.GetInstance().CalcelGift();
+                    Singleton<UIManager>.GetInstance().CancleGift();
                     int ss = (int)mSdkType;
                     break;
                 }
@@ -130,7 +130,7 @@ public class SDKMgr:MonoBehaviour
             case SDKMessage.MM_SUCCESS:
                 {
                     s = args.ToString();
-                    Singleton<GameDateMgr>.GetInstance().ReceiveGift();
+                    Singleton<UIManager>.GetInstance().ReceiveGift();
                     int ss = (int)mSdkType;
                     break;
                 }

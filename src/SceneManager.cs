@@ -78,6 +78,8 @@ public class SceneManager : MonoBehaviour
         // through CSV_TYPE_OTHER by that id.
         levelData = (GameLogical.LevelMoudleData)Singleton<fileMgr>.GetInstance().GetData(Singleton<GameDateMgr>.GetInstance().nowClickLevel, CsvType.CSV_TYPE_LEVEL);
         othersId = levelData.otherIds;
+        // Each race, Next and Again included, spends its level's energy cost.
+        Singleton<GameDateMgr>.GetInstance().CutBlood(levelData.EnergyCost);
         
         //冒泡排序 距离从小到大排序
         for (int i = 0; i < othersId.Length; i++)

@@ -129,6 +129,7 @@ public class SceneUI : MonoBehaviour
             {
 
                 Singleton<GameDateMgr>.GetInstance().bigSpeedUpCount--;
+                SetButtonValu();
                 
                 Singleton<EnitityMgr>.GetInstance().GetPlayer().m_petAIData.SpeedUpCD = 0;
                 // Cooldown is 3 and speed gain is 50 for the big boost; the small boost below uses
@@ -157,6 +158,7 @@ public class SceneUI : MonoBehaviour
             {
 
                 Singleton<GameDateMgr>.GetInstance().speedUpCount--;
+                SetButtonValu();
 
                 Singleton<EnitityMgr>.GetInstance().GetPlayer().m_petAIData.SpeedUpCD = 0;
                 Singleton<EnitityMgr>.GetInstance().GetPlayer().m_data.SpeedUpCd = 3;
@@ -180,6 +182,7 @@ public class SceneUI : MonoBehaviour
             }
 
             Singleton<GameDateMgr>.GetInstance().drungCount--;
+            SetButtonValu();
 
             PlayerGetMessage message = new PlayerGetMessage();
             // Message type 2 asks the player entity to heal.
@@ -238,6 +241,7 @@ public class SceneUI : MonoBehaviour
             }
         }
         transform.FindChild("Blood").GetComponent<UISlider>().value = blood;
+        this.valu.FindChild("Blood").GetComponent<UILabel>().text = (blood * 100).ToString("f2") + "%";
 
 
         // While a boost drains energy, UpdateData owns the bar, so it is not refreshed here.
@@ -340,7 +344,7 @@ public class SceneUI : MonoBehaviour
         }
         else
         {
-            transform.FindChild("Result/Lose/Rank").GetComponent<UILabel>().text = Singleton<GameDateMgr>.GetInstance().m_FrontNum.ToString();
+            transform.FindChild("Result/Lose/Rank").GetComponent<UILabel>().text = (Singleton<GameDateMgr>.GetInstance().m_FrontNum + 1).ToString();
             transform.FindChild("Result/Lose/Monry").GetComponent<UILabel>().text = "0";
         }
 
@@ -408,8 +412,14 @@ public class SceneUI : MonoBehaviour
     {
         // Unpauses first, since Result() left timeScale at 0.
         Time.timeScale = 1;
-        // Moves to the next level before the new scene is built, so it reads the new level's data.
+        // Moves to the next level before the new scene is built, so it reads the new level's data;
+        // past the chapter's last level, the next chapter holds it.
         Singleton<GameDateMgr>.GetInstance().nowClickLevel++;
+        int[] levelIds = ((ChapterMoudleData)Singleton<fileMgr>.GetInstance().GetData(Singleton<GameDateMgr>.GetInstance().nowClickChapter, CsvType.CSV_TYPE_CHAPTER)).levelIds;
+        if (Singleton<GameDateMgr>.GetInstance().nowClickLevel > levelIds[levelIds.Length - 1])
+        {
+            Singleton<GameDateMgr>.GetInstance().nowClickChapter++;
+        }
         gameObject.SetActive(false);
         Destroy(Singleton<UIManager>.GetInstance().UIParent.FindChild("Scense(Clone)").gameObject);
         Destroy(Singleton<UIManager>.GetInstance().UIParent.FindChild("GragonBoat(Clone)").gameObject);

@@ -22,7 +22,7 @@ public class UISprite : UIWidget
 
 public class UISlider : MonoBehaviour
 {
-    public float value;
+    public float value = 1;
 }
 
 public class UISpriteAnimation : MonoBehaviour

@@ -275,8 +275,9 @@ public class MenuTest : GameTest
         Assert.Null(GiftShown());
         Assert.Equal("5000", Text(Menu + "RightTop/Money"));
 
+        // MM billing reports its success as "SUCCESS".
         Click(Menu + "RightTop/Bbg");
-        SDKMgr.ME.OnSDKMessage("success");
+        SDKMgr.ME.OnSDKMessage("SUCCESS");
         Assert.Equal("100", Text(Menu + "RightTop/Blood"));
 
         Singleton<UIManager>.GetInstance().ShowGiftPanel(3);

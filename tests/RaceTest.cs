@@ -121,11 +121,16 @@ public class RaceTest : GameTest
     public void HazardsAndMonstersCostHullAndSlowOrStopTheBoat()
     {
         StartRace(1);
+        float stride = Stride();
         DropOnBoat(5);
         Frames(1);
         Assert.Equal(25, Player.m_data.canHitCount);
         Assert.Equal(3, Player.m_data.SpeedDpwnCd);
         Assert.Equal(25 / 30f, Slider(Hud + "Blood"), 3);
+        Assert.Equal("83.33%", Text(Hud + "Valu/Blood"));
+        // With no boost running the slow takes nothing, and its end gives nothing back.
+        Assert.True(Until(() => Player.m_data.SpeedDpwnCd == 0, 200));
+        Assert.Equal(stride, Stride(), 4);
 
         DropOnBoat(6);
         Frames(1);
@@ -138,9 +143,15 @@ public class RaceTest : GameTest
         Assert.Equal(1, Data.IsStop);
         Assert.True(Scene.distance > stopped);
 
+        // A slow during a SpeedUp takes from the boost; both over, the boat runs as before them.
+        Data.bigSpeedUpCount = 1;
+        Click(Hud + "Skill/SpeedUp");
         DropOnBoat(7);
         Frames(1);
         Assert.Equal(10, Player.m_data.canHitCount);
+        Assert.Equal(200, Data.changeSpeed);
+        Assert.True(Until(() => Player.m_data.SpeedDpwnCd == 0, 200));
+        Assert.Equal(stride, Stride(), 4);
         Monster(1, Player.m_object.transform.localPosition);
         Frames(1);
         Assert.Equal(10 - 5, Player.m_data.canHitCount);
@@ -218,9 +229,9 @@ public class RaceTest : GameTest
         Click(Gift + "/Close");
         Assert.Equal(1, Time.timeScale);
 
-        Data.bigSpeedUpCount = 1;
+        Data.bigSpeedUpCount = 2;
         Click(Hud + "Skill/SpeedUp");
-        Assert.Equal(0, Data.bigSpeedUpCount);
+        Assert.Equal("x1", Text(Hud + "Skill/SpeedUp/Label"));
         Assert.Equal(500, Data.changeSpeed);
         Assert.True(Shown("UI Root/Camera/GragonBoat(Clone)/SpeedUp"));
         Assert.Equal(1, GameObject.Find(Hud + "Skill/SpeedUp/Sprite").GetComponent<UISprite>().fillAmount);
@@ -230,11 +241,11 @@ public class RaceTest : GameTest
         Assert.Equal(0, Data.changeSpeed);
         Assert.Equal(0, GameObject.Find(Hud + "Skill/SpeedUp/Sprite").GetComponent<UISprite>().fillAmount);
         Assert.True(StandIn.Click(GameObject.Find(Hud + "Skill/SpeedUp")));
+        Assert.Equal("x0", Text(Hud + "Skill/SpeedUp/Label"));
 
-        Data.drungCount = 1;
-        Click(Gift + "/Close");
+        Data.drungCount = 2;
         Click(Hud + "Skill/Drug");
-        Assert.Equal(0, Data.drungCount);
+        Assert.Equal("x1", Text(Hud + "Skill/Drug/Label"));
         Assert.False(StandIn.Click(GameObject.Find(Hud + "Skill/Drug")));
     }
 
@@ -268,6 +279,7 @@ public class RaceTest : GameTest
 
         // One hit: two stars.
         Click(Hud + "Result/Win/Back");
+        Assert.Equal("45", Text(Menu + "RightTop/Blood"));
         PlayRow(2);
         DropOnBoat(5);
         Frames(1);
@@ -328,8 +340,16 @@ public class RaceTest : GameTest
         Assert.True(Shown(Hud + "Result/Lose"));
         Assert.False(Shown(Hud + "Result/Win"));
         Assert.Equal("0", Text(Hud + "Result/Lose/Monry"));
-        Assert.Equal("1", Text(Hud + "Result/Lose/Rank"));
+        Assert.Equal("2", Text(Hud + "Result/Lose/Rank"));
         Assert.Equal(0, Data.Allmoney);
+
+        // The phone's cancel of the offer brings up the result too.
+        Click(Hud + "Result/Lose/Back");
+        PlayRow(1);
+        DropOnBoat(4);
+        Frames(1);
+        SDKMgr.ME.OnSDKMessage("cancel");
+        Assert.True(Shown(Hud + "Result/Lose"));
 
         // With both boats bought there is nothing to offer: the result shows at once.
         Click(Hud + "Result/Lose/Back");
@@ -370,7 +390,30 @@ public class RaceTest : GameTest
         Assert.Equal(0, Races());
         Assert.False(Shown("UI Root/Camera/GragonBoat(Clone)"));
         Assert.True(Shown(Menu + "MainButton"));
+
+        // Next from a chapter's last level plays the next chapter's first; its win pays once.
+        PlayRow(3);
+        int coins = Data.Allmoney;
+        Scene.distance = 299.9f;
+        Frames(1);
+        Click(Hud + "Result/Win/Next");
+        Frames(2);
+        Assert.Equal(4, Data.nowClickLevel);
+        Scene.distance = 299.9f;
+        Frames(10);
+        Assert.Equal(coins + 420 + 480, Data.Allmoney);
+        Click(Hud + "Result/Win/Back");
+        Click(Menu + "MainButton/Star");
+        Assert.Equal("48", Text(Menu + "Level/LevelList/1/Score"));
+        Assert.Equal("sing", Sprite(Menu + "Level/LevelList/1/Star3"));
         Assert.Empty(StandIn.Exceptions);
+    }
+
+    static float Stride()
+    {
+        float before = Scene.distance;
+        Frames(1);
+        return Scene.distance - before;
     }
 
     static int Races()
