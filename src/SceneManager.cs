@@ -67,6 +67,7 @@ public class SceneManager : MonoBehaviour
         initPoint = null;
         Singleton<GameDateMgr>.GetInstance().m_FrontNum = 0;
         Singleton<UIManager>.GetInstance().sceneManager = this;
+        Singleton<GameDateMgr>.GetInstance().changeEnergy = 0;
         t1 = transform.FindChild("1");
         t2 = transform.FindChild("2");
         t3 = transform.FindChild("3");

@@ -115,6 +115,15 @@ public class RaceTest : GameTest
         Assert.True(Until(() => !Enitities.GetPropsList().Contains(far), 100));
         Assert.Equal(80, Data.changeEnergy);
         Assert.True(Until(() => Player.aiState == AIState.AI_STATE_MOVE, 150));
+
+        // What a race gathered is not carried into the next.
+        Scene.distance = 239.9f;
+        Frames(1);
+        Click(Hud + "Result/Win/Back");
+        PlayRow(1);
+        DropOnBoat(1);
+        Frames(1);
+        Assert.Equal(40, Data.changeEnergy);
     }
 
     [Fact]
