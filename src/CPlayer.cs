@@ -211,7 +211,7 @@ public class CPlayer : CCreature
                             if (Pmessage.reSetCDType == 1)
                             {
                                 m_petAIData.SpeedUpCD = 0;
-                                m_data.SpeedDpwnCd = 0;
+                                m_data.SpeedUpCd = 0;
                             }
                             else if (Pmessage.reSetCDType == 2)
                             {

@@ -72,7 +72,10 @@ public class Collide : MonoBehaviour {
                 else
                 {
                     PropDestroyMessage message = new PropDestroyMessage();
-                    Singleton<EnitityMgr>.GetInstance().GetPropByID(nameTemp[1]).OnMessage(message);
+                    if (Singleton<EnitityMgr>.GetInstance().GetPropByID(nameTemp[1]) != null)
+                    {
+                        Singleton<EnitityMgr>.GetInstance().GetPropByID(nameTemp[1]).OnMessage(message);
+                    }
                 }
             }
         }
@@ -80,7 +83,7 @@ public class Collide : MonoBehaviour {
 
     void OnTriggerStay(Collider other)
     {
-        if (!other.name.Contains("Prop") || other.name.Contains("GragonBoat"))
+        if (!other.name.Contains("prop") || other.name.Contains("GragonBoat"))
         {
             if (transform.position.x >= other.transform.position.x)
             {
@@ -93,9 +96,9 @@ public class Collide : MonoBehaviour {
         }
         else
         {
-            if (other.name.Contains("Prop"))
+            if (other.name.Contains("prop"))
             {
-                string[] nameTemp = other.name.Split(new string []{"Prop"},System.StringSplitOptions.None);
+                string[] nameTemp = other.name.Split(new string []{"prop"},System.StringSplitOptions.None);
                 if (nameTemp[0] == ((int)PropKind.PROP_ACCELERATE).ToString())
                 {
                     if (transform.position.x >= other.transform.position.x)

@@ -48,10 +48,9 @@ public class GameDateMgr : Singleton<GameDateMgr>
 		// Chapter numbers are 1-based while the split array is 0-based.
 		index--;
 		string[] chapterList = PlayerPrefs.GetString (PlayerPrefsString.chapterList.ToString (), ",").Split (new string[]{ @"," }, System.StringSplitOptions.RemoveEmptyEntries);
-		// Only the local array is changed and nothing is written back to PlayerPrefs, so the
-		// stored chapter list keeps its old value.
 		if (index <= chapterList.Length - 1) {
 			chapterList [index] = "1";
+			PlayerPrefs.SetString (PlayerPrefsString.chapterList.ToString (), string.Join (",", chapterList));
 		}
 	}
 
@@ -469,7 +468,7 @@ public class GameDateMgr : Singleton<GameDateMgr>
 	/// <summary>
 	/// The first call only records the time. After that, energy is added only when the elapsed
 	/// whole minutes are a nonzero multiple of 10: 20 minutes adds 100, capped at 150. The stored
-	/// time is never updated here.
+	/// time then moves on to now.
 	/// </summary>
 	public void CanAddEnergy ()
 	{
@@ -482,6 +481,7 @@ public class GameDateMgr : Singleton<GameDateMgr>
 			if (minutes % 10 == 0 && minutes != 0) {
 				int addNum = minutes * 5;
 				AddBlood (addNum, false);
+				PlayerPrefs.SetString (PlayerPrefsString.LastAddEnergy.ToString (), DateTime.Now.ToString ("yyyy-MM-dd HH:mm:ss"));
 			}
 		}
 	}
@@ -520,11 +520,11 @@ public class GameDateMgr : Singleton<GameDateMgr>
 	public bool isTodayFirstLogin ()
 	{
 		int days = PlayerPrefs.GetInt (PlayerPrefsString.Day.ToString (), 0);
-		// 0 means no login was ever recorded; that first call also stores today's day.
+		// 0 means no login was ever recorded; that first call also stores today's date.
 		if (days == 0) {
-			PlayerPrefs.SetInt (PlayerPrefsString.Day.ToString (), DateTime.Now.Day);
+			PlayerPrefs.SetInt (PlayerPrefsString.Day.ToString (), int.Parse (DateTime.Now.ToString ("yyyyMMdd")));
 			return true; 	
-		}	else if (days == DateTime.Now.Day) {
+		}	else if (days == int.Parse (DateTime.Now.ToString ("yyyyMMdd"))) {
 			return false;
 		} else {
 			return true;
@@ -536,7 +536,7 @@ public class GameDateMgr : Singleton<GameDateMgr>
 	/// </summary>
 	public void SetTodayFirstLogin ()
 	{
-		PlayerPrefs.SetInt (PlayerPrefsString.Day.ToString (), DateTime.Now.Day);
+		PlayerPrefs.SetInt (PlayerPrefsString.Day.ToString (), int.Parse (DateTime.Now.ToString ("yyyyMMdd")));
 	}
 
 	string userID = string.Empty;
@@ -557,8 +557,8 @@ public class GameDateMgr : Singleton<GameDateMgr>
 		}
 		set { 
 			//使用双倍客户端获取增加一倍
-			if (Singleton<GameDateMgr>.GetInstance ().isDoubleGold&&!isBuyGold) {
-				value *= 2;			
+			if (Singleton<GameDateMgr>.GetInstance ().isDoubleGold&&!isBuyGold&&value > PlayerPrefs.GetInt ("playermoney", 0)) {
+				value += value - PlayerPrefs.GetInt ("playermoney", 0);			
 			}
 			m_AllMoney = value; 
 			PlayerPrefs.SetInt ("playermoney", m_AllMoney);

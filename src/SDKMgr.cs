@@ -153,14 +153,18 @@ public class SDKMgr:MonoBehaviour
 
     public string SendGetUserID()
     {
-        AndroidJavaClass jclass = new AndroidJavaClass(SDK_JAVA_CLASS);
-        return jclass.CallStatic<string>("GetUserID");
+        using (AndroidJavaClass jclass = new AndroidJavaClass(SDK_JAVA_CLASS))
+        {
+            return jclass.CallStatic<string>("GetUserID");
+        }
     }
 
     public string SendGetCPID()
     {
-        AndroidJavaClass jclass = new AndroidJavaClass(SDK_JAVA_CLASS);
-        return jclass.CallStatic<string>("GetCPID");
+        using (AndroidJavaClass jclass = new AndroidJavaClass(SDK_JAVA_CLASS))
+        {
+            return jclass.CallStatic<string>("GetCPID");
+        }
     }
 
     public void GoPay(string json)

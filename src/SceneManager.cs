@@ -177,7 +177,7 @@ public class SceneManager : MonoBehaviour
                     GameObject renderObject = GameObject.Instantiate(iceGo);
                     renderObject.transform.parent = Singleton<UIManager>.GetInstance().UIParent;
                     renderObject.transform.localScale = Vector3.one;
-                    renderObject.transform.localPosition = Singleton<EnitityMgr>.GetInstance().GetPlayer().GetRenderObject().transform.position;
+                    renderObject.transform.position = Singleton<EnitityMgr>.GetInstance().GetPlayer().GetRenderObject().transform.position;
 
                     Vector3 bullRight = renderObject.transform.up;
                     Vector3 moveTo3D = Singleton<EnitityMgr>.GetInstance().GetPlayer().GetRenderObject().transform.position - Singleton<EnitityMgr>.GetInstance().GetShootyList()[i].m_object.transform.position;

@@ -254,6 +254,7 @@ public class SceneUI : MonoBehaviour
             if(energy >= 1)
             {
                 m_SpeedUpEnergy = true;
+                m_EnergyTime = 0;
 
                 Singleton<EnitityMgr>.GetInstance().GetPlayer().m_petAIData.SpeedUpCD = 0;
                 Singleton<EnitityMgr>.GetInstance().GetPlayer().m_data.SpeedUpCd = 3;
@@ -348,15 +349,14 @@ public class SceneUI : MonoBehaviour
             transform.FindChild("Result/Lose/Monry").GetComponent<UILabel>().text = "0";
         }
 
-        // WaitForSeconds uses scaled time, and timeScale was just set to 0, so this wait lasts
-        // until time runs again.
+        // The wait runs in real time, since timeScale was just set to 0.
         StartCoroutine(WaitForTime(1));
 
     }
 
     public IEnumerator WaitForTime(float t)
     {
-        yield return new WaitForSeconds(t);
+        yield return new WaitForSecondsRealtime(t);
         ShowGift();
 
     }

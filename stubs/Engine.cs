@@ -215,6 +215,13 @@ namespace UnityEngine
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
 
+    public class WaitForSecondsRealtime
+    {
+        internal float seconds;
+
+        public WaitForSecondsRealtime(float seconds) { this.seconds = seconds; }
+    }
+
     public class WWW
     {
         static readonly HttpClient client = new HttpClient();

@@ -269,6 +269,7 @@ public class MenuTest : GameTest
     [Fact]
     public void AReportedPaymentGrantsTheGift()
     {
+        PlayerPrefs.SetString("chapterList", "1,0,0");
         StartGame();
         Click(Menu + "RightTop/Mbg");
         SDKMgr.ME.OnSDKMessage("success");
@@ -294,6 +295,7 @@ public class MenuTest : GameTest
         Click(Menu + "Level/ChapterList/2");
         SDKMgr.ME.OnSDKMessage("success");
         Assert.Equal(100, Data.GetScores());
+        Assert.Equal("1,1,0", PlayerPrefs.GetString("chapterList"));
         Assert.False(Shown(Menu + "Level/ChapterList/2/Lock"));
         Assert.Empty(StandIn.Exceptions);
     }
@@ -304,11 +306,9 @@ public class MenuTest : GameTest
         PlayerPrefs.SetString("LastAddEnergy", DateTime.Now.AddMinutes(-10).ToString("yyyy-MM-dd HH:mm:ss"));
         StartGame();
         Assert.Equal(100, PlayerPrefs.GetInt("Energy"));
-        // The next check comes a minute later.
-        Frames(60 * 50 - 10);
+        // The next check comes a minute later, and counts from the refill.
+        Frames(60 * 50);
         Assert.Equal(100, PlayerPrefs.GetInt("Energy"));
-        Frames(10);
-        Assert.Equal(150, PlayerPrefs.GetInt("Energy"));
     }
 
     [Fact]

@@ -199,13 +199,15 @@ public class PartsTest : GameTest
             (CsvType.CSV_TYPE_PLAYER, "id,professionName\r\n3,渔夫\r\n", r => ((PlayerMoudleData)r).professionName == "渔夫"),
             (CsvType.CSV_TYPE_RESOUCE, "ID,path\r\n3,Prefab/Boom\r\n", r => ((ResourceMoudleData)r).path == "Prefab/Boom"),
             (CsvType.CSV_TYPE_DICTIONARY, "id,str\r\n3,你好\r\n", r => ((DictionaryData)r).str == "你好"),
-            (CsvType.CSV_TYPE_SKILL, "id,effectID,buffer,buffRate\r\n3,1#2#,4#,50#\r\n", r => ((SkillMoudleData)r).effectID.SequenceEqual(new[] { 1, 2 }) && ((SkillMoudleData)r).buffRate[0] == 50),
+            // A list field may hold one id with no separator.
+            (CsvType.CSV_TYPE_SKILL, "id,effectID,buffer,buffRate\r\n3,1#2#,4,50\r\n", r => ((SkillMoudleData)r).effectID.SequenceEqual(new[] { 1, 2 }) && ((SkillMoudleData)r).buffRate[0] == 50),
             (CsvType.CSV_TYPE_ITEM, "id,buffType\r\n3,2\r\n", r => ((ItemMoudleData)r).buffType == 2),
             (CsvType.CSV_TYPE_LEVEL, "id,Length,OtherIds\r\n3,90,7#8#\r\n", r => ((LevelMoudleData)r).otherIds.SequenceEqual(new[] { 7, 8 })),
             (CsvType.CSV_TYPE_PAY, "id,name\r\n3,首充\r\n", r => ((PayMoudleData)r).name == "首充"),
             (CsvType.CSV_TYPE_OTHER, "id,distance\r\n3,40\r\n", r => ((OthersMoudleData)r).distance == 40),
             (CsvType.CSV_TYPE_MONSTER, "id,attack\r\n3,9\r\n", r => ((MonsterMoudleData)r).attack == 9),
-            (CsvType.CSV_TYPE_CHAPTER, "id,LevelIds\r\n3,9#\r\n", r => ((ChapterMoudleData)r).levelIds.Single() == 9),
+            // Lines may end in LF alone.
+            (CsvType.CSV_TYPE_CHAPTER, "id,LevelIds\n3,9\n", r => ((ChapterMoudleData)r).levelIds.Single() == 9),
             (CsvType.CSV_TYPE_SHOP, "id,price\r\n3,6\r\n", r => ((ShopMoudleData)r).price == 6),
         };
         foreach (var table in tables)
@@ -228,9 +230,11 @@ public class PartsTest : GameTest
         Click(Menu + "Shop/ItemList/6/Get");
         SDKMgr.ME.OnSDKMessage("success");
         Assert.True(Data.isDoubleGold);
-        // The setter doubles what it is given.
+        // The setter doubles what is added, and takes what is spent once.
         Data.Allmoney += 100;
-        Assert.Equal((100 + 100) * 2, Data.Allmoney);
+        Assert.Equal(100 + 100 * 2, Data.Allmoney);
+        Data.Allmoney -= 50;
+        Assert.Equal(250, Data.Allmoney);
         Click(Menu + "Shop/Back");
         Click(Menu + "MainButton/Shop");
         Assert.True(Shown(Menu + "Shop/ItemList/6/Over"));

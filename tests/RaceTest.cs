@@ -285,6 +285,10 @@ public class RaceTest : GameTest
         Assert.Equal("300", Text(Hud + "Result/Win/Monry"));
         Assert.Equal("sing", Sprite(Hud + "Result/Win/s3"));
         Assert.Equal(0, Time.timeScale);
+        // A second later, though the game is paused, a pack is offered.
+        GameObject.Find(Gift).SetActive(false);
+        Frames(55);
+        Assert.Matches("^0(0[456]|10)$", GiftShown());
 
         // One hit: two stars.
         Click(Hud + "Result/Win/Back");

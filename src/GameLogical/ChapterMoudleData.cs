@@ -13,7 +13,7 @@ namespace GameLogical
             if (null != dic)
             {
                 parseData(dic);
-                string a = dic["LevelIds"] as string;
+                string a = dic["LevelIds"].ToString();
                 string[] c = a.Split(new string[] { "#" }, System.StringSplitOptions.RemoveEmptyEntries);
                 levelIds = new int[c.Length];
                 for (int i = 0; i < c.Length; i++)

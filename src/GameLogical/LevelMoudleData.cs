@@ -13,7 +13,7 @@ namespace GameLogical
             if (null != dic)
             {
                 parseData(dic);
-                string a = dic["OtherIds"] as string;
+                string a = dic["OtherIds"].ToString();
                 string[] c = a.Split(new string[] { "#" }, System.StringSplitOptions.RemoveEmptyEntries);
                 otherIds = new int[c.Length];
                 for (int i = 0; i < c.Length; i++)

@@ -27,7 +27,7 @@ namespace common
          **/
         public void Init(string data, CsvType type, FinishAction callBackAction, TextAsset asset)
         {
-            data = data.Replace("\n", string.Empty);
+            data = data.Replace("\r\n", "\r").Replace('\n', '\r');
             lineArray = data.Split('\r');
             dataDic = new Dictionary<int, BassStruct>();
             //得到对应属性名称
@@ -51,7 +51,7 @@ namespace common
 
         public void InitAync(string data, CsvType type)
         {
-            data = data.Replace("\n", string.Empty);
+            data = data.Replace("\r\n", "\r").Replace('\n', '\r');
             lineArray = data.Split('\r');
             dataDic = new Dictionary<int, BassStruct>();
             itemNameArray = lineArray[0].Split(',');
@@ -70,7 +70,7 @@ namespace common
          **/
         public void Init(string data, CsvType type)
         {
-            data = data.Replace("\n", string.Empty);
+            data = data.Replace("\r\n", "\r").Replace('\n', '\r');
             lineArray = data.Split('\r');
             dataDic = new Dictionary<int, BassStruct>();
             //得到对应属性名称
@@ -166,7 +166,7 @@ namespace common
                     break;
                 case CsvType.CSV_TYPE_SKILL:
                     SkillMoudleData smd = new SkillMoudleData(dic);
-                    string effectIdTemp = (string)dic["effectID"];
+                    string effectIdTemp = dic["effectID"].ToString();
                     string[] splitTemp = effectIdTemp.Split('#');
                     for (int i = 0; i < splitTemp.Length; ++i)
                     {
@@ -176,7 +176,7 @@ namespace common
                         }
                     }
 
-                    string bufferIdTemp = (string)dic["buffer"];
+                    string bufferIdTemp = dic["buffer"].ToString();
                     string[] bufferList = bufferIdTemp.Split('#');
                     for (int i = 0; i < bufferList.Length; ++i)
                     {
@@ -185,7 +185,7 @@ namespace common
                             smd.buffer.Add(int.Parse(bufferList[i]));
                         }
                     }
-                    string buffRateIdTemp = (string)dic["buffRate"];
+                    string buffRateIdTemp = dic["buffRate"].ToString();
                     string[] buffRateList = buffRateIdTemp.Split('#');
                     for (int i = 0; i < buffRateList.Length; ++i)
                     {
