@@ -557,8 +557,8 @@ public class GameDateMgr : Singleton<GameDateMgr>
 		}
 		set { 
 			//使用双倍客户端获取增加一倍
-			if (Singleton<GameDateMgr>.GetInstance ().isDoubleGold&&!isBuyGold&&value > PlayerPrefs.GetInt ("playermoney", 0)) {
-				value += value - PlayerPrefs.GetInt ("playermoney", 0);			
+			if (Singleton<GameDateMgr>.GetInstance ().isDoubleGold&&!isBuyGold&&value > Allmoney) {
+				value += value - Allmoney;			
 			}
 			m_AllMoney = value; 
 			PlayerPrefs.SetInt ("playermoney", m_AllMoney);
