@@ -738,7 +738,7 @@ public class GameDateMgr : Singleton<GameDateMgr>
 	public int GetOriginalItemNum (ItemSkillType type)
 	{
 		// Builds the same key as Skill1Num to Skill5Num from the enum value, 1 to 5.
-		return PlayerPrefs.GetInt ("Skill" + ((int)type).ToString () + "Num" .ToString (), 0);
+		return PlayerPrefs.GetInt ("Skill" + ((int)type).ToString () + "Num", 0);
 	}
 	/// <summary>
 	/// 获取持有的道具数量

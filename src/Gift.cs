@@ -32,11 +32,11 @@ public class Gift : MonoBehaviour
         // more get four.
         if (id > 9)
         {
-            tip = ("0" + id).ToString();
+            tip = "0" + id;
         }
         else
         {
-            tip = ("00" + id).ToString();
+            tip = "00" + id;
         }
 
         transform.FindChild("Contain").GetComponent<UISprite>().spriteName = tip;

@@ -356,7 +356,7 @@ public class MainUI : MonoBehaviour
             if (m_LevelList.FindChild((t + 1).ToString()) == null)
             {
                 GameObject go = Singleton<resourcesMgr>.GetInstance().GetGameObject("LevelPrefab");
-                GameObject tem1 = (GameObject)GameObject.Instantiate(go);
+                GameObject tem1 = GameObject.Instantiate(go);
                 tem1.transform.parent = m_LevelList;
                 tem1.transform.localPosition = new Vector3(0, -90 * t, 0);
                 tem1.transform.localScale = Vector3.one;
@@ -400,7 +400,7 @@ public class MainUI : MonoBehaviour
             if (m_ChaperList.FindChild((i + 1).ToString()) == null)
             {
                 GameObject go = Singleton<resourcesMgr>.GetInstance().GetGameObject("ChaperPrefab");
-                GameObject tem1 = (GameObject)GameObject.Instantiate(go);
+                GameObject tem1 = GameObject.Instantiate(go);
                 tem1.transform.parent = m_ChaperList;
                 tem1.transform.localPosition = new Vector3(125 * i, 0, 0);
                 tem1.transform.localScale = Vector3.one;
@@ -788,7 +788,7 @@ public class MainUI : MonoBehaviour
         // The row name is 1-based within the chapter and is mapped to its real level id.
         Singleton<GameDateMgr>.GetInstance().nowClickLevel = levelid[int.Parse(go.name) - 1];
         GameObject fightinfo = Singleton<resourcesMgr>.GetInstance().GetGameObject("Scense");
-        GameObject newboat = (GameObject)GameObject.Instantiate(fightinfo);
+        GameObject newboat = GameObject.Instantiate(fightinfo);
         newboat.transform.parent = Singleton<UIManager>.GetInstance().UIParent;
         newboat.transform.localPosition = Vector3.zero;
         newboat.transform.localScale = Vector3.one;

@@ -187,7 +187,7 @@ public class SDKMgr:MonoBehaviour
         Singleton<GameDateMgr>.GetInstance().GiftID = id;
         Debug.LogError("inside inist");
         GameObject tempObj = Resources.Load("Prefab/Gift") as GameObject;
-        GameObject panel = GameObject.Instantiate(tempObj) as GameObject;
+        GameObject panel = GameObject.Instantiate(tempObj);
         panel.name = id.ToString();
         panel.transform.parent = Camera.main.transform;
         panel.transform.localScale = Vector3.one;

@@ -98,7 +98,7 @@ public class Scences : MonoBehaviour
             int i = UnityEngine.Random.Range(1, 4);
             string path = "Prefab/object" + i;
             GameObject go = Resources.Load(path) as GameObject;
-            GameObject go1 = GameObject.Instantiate(go) as GameObject;
+            GameObject go1 = GameObject.Instantiate(go);
             if (initPos == 1)
             {
                 go1.transform.parent = t1.FindChild("List");
@@ -124,7 +124,7 @@ public class Scences : MonoBehaviour
             i = UnityEngine.Random.Range(1, 4);
             path = "Prefab/object" + i;
             GameObject go2 = Resources.Load(path) as GameObject;
-            GameObject go3 = GameObject.Instantiate(go2) as GameObject;
+            GameObject go3 = GameObject.Instantiate(go2);
             if (initPos == 1)
             {
                 go3.transform.parent = t1.FindChild("List");

@@ -111,7 +111,7 @@ public class SceneManager : MonoBehaviour
         SkillInit();
         Singleton<GameLogical.GameEnitity.EnitityMgr>.GetInstance().Init();
 
-        GameObject o = (GameObject)Singleton<resourcesMgr>.GetInstance().GetGameObject("SceneUI");
+        GameObject o = Singleton<resourcesMgr>.GetInstance().GetGameObject("SceneUI");
         GameObject sui = GameObject.Instantiate(o);
         sui.transform.parent = transform;
         sui.transform.localPosition = Vector3.zero;
@@ -173,7 +173,7 @@ public class SceneManager : MonoBehaviour
                 for (int i = 0; i < Singleton<GameLogical.GameEnitity.EnitityMgr>.GetInstance().GetShootyList().Count; i++)
                 {
 
-                    GameObject iceGo =(GameObject)Singleton<resourcesMgr>.GetInstance().GetGameObject("ice");
+                    GameObject iceGo =Singleton<resourcesMgr>.GetInstance().GetGameObject("ice");
                     GameObject renderObject = GameObject.Instantiate(iceGo);
                     renderObject.transform.parent = Singleton<UIManager>.GetInstance().UIParent;
                     renderObject.transform.localScale = Vector3.one;
@@ -199,7 +199,7 @@ public class SceneManager : MonoBehaviour
                 GameLogical.GameEnitity.ShootCloseMessage scm = new GameLogical.GameEnitity.ShootCloseMessage();
                 for (int i = 0; i < monsternum; i++)
                 {
-                    GameObject object1 = (GameObject)Singleton<resourcesMgr>.GetInstance().GetGameObject("cut");
+                    GameObject object1 = Singleton<resourcesMgr>.GetInstance().GetGameObject("cut");
 
                     GameObject cut = GameObject.Instantiate(object1);
                     cut.transform.parent = Singleton<UIManager>.GetInstance().UIParent;
@@ -480,7 +480,7 @@ public class SceneManager : MonoBehaviour
             {
                 initFinishLine = true;
 
-                GameObject o = (GameObject)Singleton<resourcesMgr>.GetInstance().GetGameObject("FinishLine");
+                GameObject o = Singleton<resourcesMgr>.GetInstance().GetGameObject("FinishLine");
                 GameObject finishLineO = GameObject.Instantiate(o);
                 finishLineO.transform.parent = transform;
                 finishLineO.transform.localScale = Vector3.one;
@@ -540,7 +540,7 @@ public class SceneManager : MonoBehaviour
     {
         if (initPoint == null)
         {
-            GameObject o = (GameObject)Singleton<resourcesMgr>.GetInstance().GetGameObject("Point");
+            GameObject o = Singleton<resourcesMgr>.GetInstance().GetGameObject("Point");
             initPoint = GameObject.Instantiate(o);
             initPoint.transform.parent = transform.FindChild("SceneUI(Clone)");
             initPoint.transform.localScale = Vector3.one;

@@ -426,7 +426,7 @@ public class SceneUI : MonoBehaviour
         Singleton<EnitityMgr>.GetInstance().DestroyAll();
         Singleton<EnitityMgr>.GetInstance().DestroyEnitityAll();
         GameObject obj1 = Singleton<resourcesMgr>.GetInstance().GetGameObject("Scense");
-        GameObject obj = Instantiate(obj1) as GameObject;
+        GameObject obj = Instantiate(obj1);
         obj.transform.parent = Singleton<UIManager>.GetInstance().UIParent;
         obj.transform.localPosition = Vector3.zero;
         obj.transform.localScale = Vector3.one;
@@ -444,7 +444,7 @@ public class SceneUI : MonoBehaviour
         Singleton<EnitityMgr>.GetInstance().DestroyAll();
         Singleton<EnitityMgr>.GetInstance().DestroyEnitityAll();
         GameObject obj1 = Singleton<resourcesMgr>.GetInstance().GetGameObject("Scense");
-        GameObject obj = Instantiate(obj1) as GameObject;
+        GameObject obj = Instantiate(obj1);
         obj.transform.parent = Singleton<UIManager>.GetInstance().UIParent;
         obj.transform.localPosition = Vector3.zero;
         obj.transform.localScale = Vector3.one;

@@ -134,7 +134,7 @@ public class UIManager : Singleton<UIManager>
                 break;
             case (int)ItemSkillType.redussShoot: m_Show.GetComponent<UILabel>().text = "减少炮塔";
                 break;
-            case (int)0: m_Show.GetComponent<UILabel>().text = "已达生命上限";
+            case 0: m_Show.GetComponent<UILabel>().text = "已达生命上限";
                 break;
         }
         m_Show.gameObject.SetActive(true);

@@ -19,14 +19,14 @@ public class test : MonoBehaviour {
         {
             if (Input.GetTouch(0).phase == TouchPhase.Began)
             {
-                nowpos = (Vector2)Camera.main.ScreenToWorldPoint(Input.GetTouch(0).position);
+                nowpos = Camera.main.ScreenToWorldPoint(Input.GetTouch(0).position);
                 SetPos();
             }
         }
 
         if(Input.GetMouseButton(0))
         {
-            nowpos = (Vector2)Camera.main.ScreenToWorldPoint(Input.mousePosition);
+            nowpos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
             SetPos();
         }
 	}

@@ -248,7 +248,7 @@ namespace GameLogical.GameEnitity
             // Sprite names follow the chosen boat. For example, boatId 2 gives "dragons2" for the
             // body and "tap2" for the head.
             GameObject obj = resourcesMgr.GetInstance().GetGameObject("GragonBoat");
-            GameObject nObj = UnityEngine.GameObject.Instantiate(obj) as GameObject;
+            GameObject nObj = UnityEngine.GameObject.Instantiate(obj);
             nObj.transform.FindChild("body").GetComponent<UISprite>().spriteName = "dragons" + GameDateMgr.GetInstance().boatId;
             nObj.transform.FindChild("head").GetComponent<UISprite>().spriteName = "tap" + GameDateMgr.GetInstance().boatId;
 
@@ -273,7 +273,7 @@ namespace GameLogical.GameEnitity
         protected CBullet CreateBullet(BulletData moudleID)
         {
             GameObject obj = resourcesMgr.GetInstance().GetGameObject("Bullet");
-            GameObject nObj = UnityEngine.GameObject.Instantiate(obj) as GameObject;
+            GameObject nObj = UnityEngine.GameObject.Instantiate(obj);
 
             // Parented under the shooter's BulletList child but placed by world position, so
             // srcPos is a world point.
@@ -305,7 +305,7 @@ namespace GameLogical.GameEnitity
         protected CShoot CreateShoot(ShootData moudleID)
         {
             GameObject obj = resourcesMgr.GetInstance().GetGameObject("Monster");
-            GameObject nObj = UnityEngine.GameObject.Instantiate(obj) as GameObject;
+            GameObject nObj = UnityEngine.GameObject.Instantiate(obj);
 
             nObj.transform.parent = UIManager.GetInstance().UIParent;
             nObj.transform.localPosition = moudleID.m_Position;
@@ -329,7 +329,7 @@ namespace GameLogical.GameEnitity
         {
             // The prefab name carries the prop type; for example, type 3 loads "Prop3".
             GameObject obj = resourcesMgr.GetInstance().GetGameObject("Prop" + moudleID.m_Type);
-            GameObject nObj = UnityEngine.GameObject.Instantiate(obj) as GameObject;
+            GameObject nObj = UnityEngine.GameObject.Instantiate(obj);
 
 			nObj.transform.parent = UIManager.GetInstance().UIParent;
 			nObj.transform.localScale = Vector3.one;

@@ -39,7 +39,7 @@ namespace GameLogical.GameEnitity.AI
                     {
                         Transform Parent = UIManager.GetInstance().UIParent;
                         GameObject obj = resourcesMgr.GetInstance().GetGameObject("Boom");
-                        GameObject nObj = UnityEngine.GameObject.Instantiate(obj) as GameObject;
+                        GameObject nObj = UnityEngine.GameObject.Instantiate(obj);
                         nObj.transform.parent = Parent;
                         nObj.transform.localScale = Vector3.one;
                         // The Boom prefab must carry a TweenPosition.
