@@ -313,8 +313,6 @@ public class CPlayer : CCreature
         // The outgoing state's Release runs before the new state is set.
         CStateBase<CPlayer> temp = m_stateMachine.GetState();
         temp.Release();
-
-        temp = null;
         m_stateMachine.SetState(state);
     }
 

@@ -152,7 +152,6 @@ public class CProp : CCreature
     {
         GameLogical.GameEnitity.AI.CStateBase<CProp> currentState = m_stateMachine.GetState();
         currentState.Release();
-        currentState = null;
         m_stateMachine.SetState(state);
     }
 

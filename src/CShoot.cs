@@ -54,8 +54,7 @@ public class CShoot : CCreature
         get
         {
             MonsterMoudleData mdata = Singleton<fileMgr>.GetInstance().GetData(m_data.moudleID, CsvType.CSV_TYPE_MONSTER) as MonsterMoudleData;
-            float speed = -(100 + mdata.pull + Singleton<GameDateMgr>.GetInstance().bufferSpeed + Singleton<GameDateMgr>.GetInstance().changeSpeed) / 10f;
-            return speed;
+            return -(100 + mdata.pull + Singleton<GameDateMgr>.GetInstance().bufferSpeed + Singleton<GameDateMgr>.GetInstance().changeSpeed) / 10f;
         }
     }
 
@@ -180,7 +179,6 @@ public class CShoot : CCreature
     {
         GameLogical.GameEnitity.AI.CStateBase<CShoot> currentState = m_stateMachine.GetState();
         currentState.Release();
-        currentState = null;
         m_stateMachine.SetState(state);
     }
 

@@ -771,8 +771,7 @@ public class GameDateMgr : Singleton<GameDateMgr>
 		}
 		// The price scales with the stored "Skill<n>" value. For index 3 with a stored value of 2:
 		// 2 * (1000 + 400) = 2800. A missing key gives 0.
-		int rtn = PlayerPrefs.GetInt ("Skill" + index) * (1000 + aa * 200);
-		return rtn;
+		return PlayerPrefs.GetInt ("Skill" + index) * (1000 + aa * 200);
 	}
 
 	public void CalcelGift ()

@@ -383,9 +383,9 @@ public class MainUI : MonoBehaviour
             m_LevelList.FindChild((t + 1).ToString() + "/Money").GetComponent<UILabel>().text = tem2.MoneyReceive3.ToString();
             // A star is lit when the stored star count for the row reaches that star's number.
             // GetLevelList is indexed by row, not by level id.
-            m_LevelList.FindChild((t + 1).ToString() + "/Star1").GetComponent<UISprite>().spriteName = (Singleton<GameDateMgr>.GetInstance().GetLevelList()[t] < 1 ? "sing2" : "sing"); ;
-            m_LevelList.FindChild((t + 1).ToString() + "/Star2").GetComponent<UISprite>().spriteName = (Singleton<GameDateMgr>.GetInstance().GetLevelList()[t] < 2 ? "sing2" : "sing"); ;
-            m_LevelList.FindChild((t + 1).ToString() + "/Star3").GetComponent<UISprite>().spriteName = (Singleton<GameDateMgr>.GetInstance().GetLevelList()[t] < 3 ? "sing2" : "sing"); ;
+            m_LevelList.FindChild((t + 1).ToString() + "/Star1").GetComponent<UISprite>().spriteName = (Singleton<GameDateMgr>.GetInstance().GetLevelList()[t] < 1 ? "sing2" : "sing");
+            m_LevelList.FindChild((t + 1).ToString() + "/Star2").GetComponent<UISprite>().spriteName = (Singleton<GameDateMgr>.GetInstance().GetLevelList()[t] < 2 ? "sing2" : "sing");
+            m_LevelList.FindChild((t + 1).ToString() + "/Star3").GetComponent<UISprite>().spriteName = (Singleton<GameDateMgr>.GetInstance().GetLevelList()[t] < 3 ? "sing2" : "sing");
         }
 
         // Leftover rows from a chapter with more levels are hidden, not destroyed.

@@ -136,7 +136,6 @@ public class SceneManager : MonoBehaviour
 
     private void SkillInit()//技能初始化
     {
-        int tmp = 1;
     }
     /// <summary>
     /// The button's GameObject name must be the numeric skill type; any other name makes int.Parse

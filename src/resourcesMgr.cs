@@ -49,18 +49,16 @@ public class resourcesMgr : Singleton<resourcesMgr>
     /// <returns></returns>
     public  GameObject LoadObjResource(string name)
     {      
-        GameObject ouput = null;
-        
         // Loads straight from Resources, without touching m_resourceList.
-        ouput = Resources.Load("Prefab/" + name) as GameObject;
+        GameObject output = Resources.Load("Prefab/" + name) as GameObject;
         
 
-        if (ouput == null)
+        if (output == null)
         {
             Debug.LogWarning("Load resource error:" + name);
             return null;
         }
-        return ouput;
+        return output;
     }
 
     /// <summary>

@@ -280,7 +280,7 @@ namespace GameLogical.GameEnitity
             nObj.transform.parent = moudleID.m_Shoot.GetRenderObject().transform.FindChild("BulletList");
             nObj.transform.position = moudleID.srcPos;
 
-            nObj.transform.localScale = moudleID.srcScale; ;
+            nObj.transform.localScale = moudleID.srcScale;
             nObj.transform.localRotation = moudleID.m_Shoot.m_object.transform.FindChild("Gun").localRotation;
             nObj.name = moudleID.id;
 
