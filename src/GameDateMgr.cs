@@ -315,11 +315,11 @@ public class GameDateMgr : Singleton<GameDateMgr>
 				}
 				rtn += ",";
 			}
-			string rrrr = null;
+			string oldManbers = null;
 			for (int i = 0; i < manbers.Length; i++) {
-				rrrr += manbers [i].ToString () + ",";
+				oldManbers += manbers [i].ToString () + ",";
 			}
-			rtnStr = rrrr + rtn;
+			rtnStr = oldManbers + rtn;
 		} else {
 			
 			for (int i = 0; i < boatMaxManber; i++) {
@@ -761,17 +761,17 @@ public class GameDateMgr : Singleton<GameDateMgr>
 		if (index < 1 || index > 5) {
 			return 0;		
 		}
-		int aa;
+		int costRate;
 		if (index == 3) {
-			aa = 2;
+			costRate = 2;
 		} else if (index == 5) {
-			aa = 5;
+			costRate = 5;
 		} else {
-			aa = 1;
+			costRate = 1;
 		}
 		// The price scales with the stored "Skill<n>" value. For index 3 with a stored value of 2:
 		// 2 * (1000 + 400) = 2800. A missing key gives 0.
-		return PlayerPrefs.GetInt ("Skill" + index) * (1000 + aa * 200);
+		return PlayerPrefs.GetInt ("Skill" + index) * (1000 + costRate * 200);
 	}
 
 	public void CalcelGift ()

@@ -92,11 +92,11 @@ public class Gift : MonoBehaviour
                 temp = temp.Replace("5", string.Empty);
             }
 
-            string[] shootTemp = temp.Split(new string[] { "," }, System.StringSplitOptions.RemoveEmptyEntries);
+            string[] giftIds = temp.Split(new string[] { "," }, System.StringSplitOptions.RemoveEmptyEntries);
 
             // The exclusive max picks a valid index; at least "2,3" always remains.
-            int shootness = Random.Range(0, shootTemp.Length);
-            Singleton<UIManager>.GetInstance().ShowGiftPanel(int.Parse(shootTemp[shootness]));
+            int index = Random.Range(0, giftIds.Length);
+            Singleton<UIManager>.GetInstance().ShowGiftPanel(int.Parse(giftIds[index]));
 
         }
     }

@@ -787,11 +787,11 @@ public class MainUI : MonoBehaviour
         Singleton<MusicMgr>.GetInstance().SetMusic("Button", MusicMgr.MusicType.ButtonMusic);
         // The row name is 1-based within the chapter and is mapped to its real level id.
         Singleton<GameDateMgr>.GetInstance().nowClickLevel = levelid[int.Parse(go.name) - 1];
-        GameObject fightinfo = Singleton<resourcesMgr>.GetInstance().GetGameObject("Scense");
-        GameObject newboat = GameObject.Instantiate(fightinfo);
-        newboat.transform.parent = Singleton<UIManager>.GetInstance().UIParent;
-        newboat.transform.localPosition = Vector3.zero;
-        newboat.transform.localScale = Vector3.one;
+        GameObject scenePrefab = Singleton<resourcesMgr>.GetInstance().GetGameObject("Scense");
+        GameObject scene = GameObject.Instantiate(scenePrefab);
+        scene.transform.parent = Singleton<UIManager>.GetInstance().UIParent;
+        scene.transform.localPosition = Vector3.zero;
+        scene.transform.localScale = Vector3.one;
         // The menu is hidden before it deactivates, so the next init starts from a clean state.
         ShowUI(MainUIs.Null);
         gameObject.SetActive(false);

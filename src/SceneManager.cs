@@ -126,8 +126,8 @@ public class SceneManager : MonoBehaviour
         //计算怪兽和障碍物的总数, 主要是为了计算前方障碍物的数量,不然会出更新报错
         for (int i = 0; i < othersId.Length; i++)
         {
-            GameLogical.OthersMoudleData lmd = (GameLogical.OthersMoudleData)Singleton<fileMgr>.GetInstance().GetData(othersId[i], CsvType.CSV_TYPE_OTHER);
-            if(lmd.OtherId < 100)
+            GameLogical.OthersMoudleData omd = (GameLogical.OthersMoudleData)Singleton<fileMgr>.GetInstance().GetData(othersId[i], CsvType.CSV_TYPE_OTHER);
+            if(omd.OtherId < 100)
             {
                 Singleton<GameDateMgr>.GetInstance().m_FrontNum++;
             }
@@ -178,13 +178,13 @@ public class SceneManager : MonoBehaviour
                     renderObject.transform.localScale = Vector3.one;
                     renderObject.transform.position = Singleton<EnitityMgr>.GetInstance().GetPlayer().GetRenderObject().transform.position;
 
-                    Vector3 bullRight = renderObject.transform.up;
+                    Vector3 iceUp = renderObject.transform.up;
                     Vector3 moveTo3D = Singleton<EnitityMgr>.GetInstance().GetPlayer().GetRenderObject().transform.position - Singleton<EnitityMgr>.GetInstance().GetShootyList()[i].m_object.transform.position;
 
                     // Vector3.Angle is unsigned, so the sign of the cross product's z picks the
                     // turn direction.
-                    Vector3 normalVector = Vector3.Cross(bullRight, moveTo3D);
-                    float angle = Vector3.Angle(bullRight, moveTo3D);
+                    Vector3 normalVector = Vector3.Cross(iceUp, moveTo3D);
+                    float angle = Vector3.Angle(iceUp, moveTo3D);
                     if (normalVector.z < 0) angle = -angle;
                     renderObject.transform.localRotation = Quaternion.Euler(new Vector3(0, 0, angle));
 
@@ -198,9 +198,9 @@ public class SceneManager : MonoBehaviour
                 GameLogical.GameEnitity.ShootCloseMessage scm = new GameLogical.GameEnitity.ShootCloseMessage();
                 for (int i = 0; i < monsternum; i++)
                 {
-                    GameObject object1 = Singleton<resourcesMgr>.GetInstance().GetGameObject("cut");
+                    GameObject cutPrefab = Singleton<resourcesMgr>.GetInstance().GetGameObject("cut");
 
-                    GameObject cut = GameObject.Instantiate(object1);
+                    GameObject cut = GameObject.Instantiate(cutPrefab);
                     cut.transform.parent = Singleton<UIManager>.GetInstance().UIParent;
                     cut.transform.localScale = Vector3.one;
                     cut.transform.position = Singleton<EnitityMgr>.GetInstance().GetPlayer().m_object.transform.position;
@@ -294,14 +294,14 @@ public class SceneManager : MonoBehaviour
         sceneTime += Time.deltaTime;
         // Distance per frame is 10 × dt × (100 + pulling + changeSpeed) / 100 × IsStop. With dt
         // 0.02, pulling 20 and changeSpeed 0, this is 0.24, and IsStop 0 freezes the run.
-        float deltimeBack = 10 * Time.deltaTime * (100 + Singleton<GameLogical.GameEnitity.EnitityMgr>.GetInstance().GetPlayer().m_data.pulling + Singleton<GameDateMgr>.GetInstance().changeSpeed) / 100 * Singleton<GameDateMgr>.GetInstance().IsStop;
+        float deltaDistance = 10 * Time.deltaTime * (100 + Singleton<GameLogical.GameEnitity.EnitityMgr>.GetInstance().GetPlayer().m_data.pulling + Singleton<GameDateMgr>.GetInstance().changeSpeed) / 100 * Singleton<GameDateMgr>.GetInstance().IsStop;
 
         // Screen scroll runs 5× the distance counter. 0.24 distance moves objects 1.2 units,
         // shared through deltaDis.
-        objectMove = deltimeBack*5;
+        objectMove = deltaDistance*5;
         Singleton<GameDateMgr>.GetInstance().deltaDis = objectMove;
 
-        distance += deltimeBack;
+        distance += deltaDistance;
         if(sceneUI != null)
         sceneUI.UpdateData(Time.deltaTime,distance);
 
@@ -415,8 +415,8 @@ public class SceneManager : MonoBehaviour
                     // Picks one of Prefab/object1 to object7.
                     num = Random.Range(1, 8);
                     path = "Prefab/object" + num;
-                    GameObject ojg1 = Resources.Load(path) as GameObject;
-                    GameObject o1 = GameObject.Instantiate(ojg1);
+                    GameObject prefab1 = Resources.Load(path) as GameObject;
+                    GameObject o1 = GameObject.Instantiate(prefab1);
                     if (initPos == 1)
                     {
                         o1.transform.parent = t1.FindChild("List");
@@ -449,8 +449,8 @@ public class SceneManager : MonoBehaviour
 
                     num = Random.Range(1, 8);
                     path = "Prefab/object" + num;
-                    GameObject ojg2 = Resources.Load(path) as GameObject;
-                    GameObject o2 = GameObject.Instantiate(ojg2);
+                    GameObject prefab2 = Resources.Load(path) as GameObject;
+                    GameObject o2 = GameObject.Instantiate(prefab2);
                     if (initPos == 1)
                     {
                         o2.transform.parent = t1.FindChild("List");
@@ -493,10 +493,10 @@ public class SceneManager : MonoBehaviour
             {
                 if (otherIdIndex + 1 < othersId.Length) nextInistDistance = ((GameLogical.OthersMoudleData)Singleton<fileMgr>.GetInstance().GetData(othersId[otherIdIndex + 1], CsvType.CSV_TYPE_OTHER)).distance;
 
-                GameLogical.OthersMoudleData lmd = (GameLogical.OthersMoudleData)Singleton<fileMgr>.GetInstance().GetData(othersId[otherIdIndex], CsvType.CSV_TYPE_OTHER);
+                GameLogical.OthersMoudleData omd = (GameLogical.OthersMoudleData)Singleton<fileMgr>.GetInstance().GetData(othersId[otherIdIndex], CsvType.CSV_TYPE_OTHER);
                 // OtherId 100 and above are items; anything lower is a monster, matching the count
                 // made in Start.
-                if (lmd.OtherId >= 100)
+                if (omd.OtherId >= 100)
                 {
                     CreatProp(othersId[otherIdIndex]);
                 }
@@ -586,13 +586,13 @@ public class SceneManager : MonoBehaviour
     /// <param name="id"></param>
     public void CreatProp(int id)
     {
-        GameLogical.OthersMoudleData lmd = (GameLogical.OthersMoudleData)Singleton<fileMgr>.GetInstance().GetData(id, CsvType.CSV_TYPE_OTHER);
-        GameLogical.ItemMoudleData imd = (GameLogical.ItemMoudleData)Singleton<fileMgr>.GetInstance().GetData(lmd.OtherId, CsvType.CSV_TYPE_ITEM);
+        GameLogical.OthersMoudleData omd = (GameLogical.OthersMoudleData)Singleton<fileMgr>.GetInstance().GetData(id, CsvType.CSV_TYPE_OTHER);
+        GameLogical.ItemMoudleData imd = (GameLogical.ItemMoudleData)Singleton<fileMgr>.GetInstance().GetData(omd.OtherId, CsvType.CSV_TYPE_ITEM);
 
         PropData pd = new PropData();
         pd.m_Type = imd.buffType;
         // Items enter at y 400 at the configured x.
-        pd.m_Position = new Vector3(lmd.xAxes, 400, 0);
+        pd.m_Position = new Vector3(omd.xAxes, 400, 0);
         Singleton<GameLogical.GameEnitity.EnitityMgr>.GetInstance().CreateEnitity(EnitityType.ENITITY_TYPE_ITEM, pd);
     }
 
@@ -603,17 +603,17 @@ public class SceneManager : MonoBehaviour
     /// <param name="id"></param>
     void CreateMonster(int id)
     {
-        GameLogical.OthersMoudleData lmd = (GameLogical.OthersMoudleData)Singleton<fileMgr>.GetInstance().GetData(id, CsvType.CSV_TYPE_OTHER);
-        GameLogical.MonsterMoudleData mmd = (GameLogical.MonsterMoudleData)Singleton<fileMgr>.GetInstance().GetData(lmd.OtherId, CsvType.CSV_TYPE_MONSTER);
+        GameLogical.OthersMoudleData omd = (GameLogical.OthersMoudleData)Singleton<fileMgr>.GetInstance().GetData(id, CsvType.CSV_TYPE_OTHER);
+        GameLogical.MonsterMoudleData mmd = (GameLogical.MonsterMoudleData)Singleton<fileMgr>.GetInstance().GetData(omd.OtherId, CsvType.CSV_TYPE_MONSTER);
         ShootData sd = new ShootData();
-        sd.moudleID = lmd.OtherId;
+        sd.moudleID = omd.OtherId;
         // Each monster gets a running spawn number starting from 1.
         ++initBoatNum;
         sd.nowInitNum = initBoatNum;
         // New monsters start ahead of the player, which matches their count in m_FrontNum.
         sd.isFront = true;
-        sd.AIType = lmd.AIId;
-        sd.m_Position = new Vector3(lmd.xAxes, 360, 0);
+        sd.AIType = omd.AIId;
+        sd.m_Position = new Vector3(omd.xAxes, 360, 0);
 
         Singleton<GameLogical.GameEnitity.EnitityMgr>.GetInstance().CreateEnitity(EnitityType.ENITITY_TYPE_SHOOT, sd);
         return;

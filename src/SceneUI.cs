@@ -104,7 +104,7 @@ public class SceneUI : MonoBehaviour
     }
 
 
-    #region xxx
+    #region ButtonClick
     /// <summary>
     /// Shared click handler; the button is told apart by its GameObject name.
     /// </summary>
@@ -297,7 +297,7 @@ public class SceneUI : MonoBehaviour
 
 
         transform.FindChild("Result").gameObject.SetActive(true);
-        #region xx2  不同情况。事件不一样
+        #region 不同情况。事件不一样
         // Handlers are added with += on each call, so calling Result twice makes one click run its
         // handler twice.
         UIEventListener.Get(transform.FindChild("Result/Lose/Again").gameObject).onClick += AgainLevel;

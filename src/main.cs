@@ -30,8 +30,8 @@ public class main : MonoBehaviour {
 	}
     public void SetMusicSDK()
     {
-        AndroidJavaClass jj = new AndroidJavaClass(SDKCall.SDK_JAVA_CLASS);
-        bool isOn = jj.CallStatic<bool>("GetMusic");
+        AndroidJavaClass jclass = new AndroidJavaClass(SDKCall.SDK_JAVA_CLASS);
+        bool isOn = jclass.CallStatic<bool>("GetMusic");
         // Music and sound both follow the one Android flag, 1 when on and 0 when off.
         if (isOn)
         {

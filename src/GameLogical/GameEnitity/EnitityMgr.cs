@@ -112,7 +112,7 @@ namespace GameLogical.GameEnitity
         //名称：CreateEnitity
         //功能：实体工厂(提供实体对象的创建功能)
         //--------------------------------------------
-        public CCreature CreateEnitity(EnitityType type, object moudleID)
+        public CCreature CreateEnitity(EnitityType type, object data)
         {
             // Stays null, and null is returned, for a type the switch does not handle.
             CCreature creature = null;
@@ -121,30 +121,30 @@ namespace GameLogical.GameEnitity
 
             switch (type)
             {
-                // moudleID must be the data class matching type; any other object makes the cast
+                // data must be the class matching type; any other object makes the cast
                 // throw InvalidCastException.
                 case EnitityType.ENITITY_TYPE_PLAYER:
-                    CPlayer player = CreatePlayer((PlayerData)moudleID);
+                    CPlayer player = CreatePlayer((PlayerData)data);
                     m_allEnitityList.Add(player);
                     // Only the latest player is kept here; an earlier one stays in the all list.
                     m_player = player;
                     creature = player;
                     break;
                 case EnitityType.ENITITY_TYPE_BULLET:
-                    CBullet bullet = CreateBullet((BulletData)moudleID);
+                    CBullet bullet = CreateBullet((BulletData)data);
 					m_allEnitityList.Add(bullet);
 					m_bulletList.Add(bullet);
                     creature = bullet;
                     break;
                 case EnitityType.ENITITY_TYPE_SHOOT:
-                    CShoot monster = CreateShoot((ShootData)moudleID);
+                    CShoot monster = CreateShoot((ShootData)data);
                     m_allEnitityList.Add(monster);
                     creature = monster;
 					m_shootList.Add(monster);
                     break;
                 // Items go into m_propList; this method does not fill m_itemList.
                 case EnitityType.ENITITY_TYPE_ITEM: 
-					CProp prop = CreateProp((PropData)moudleID);
+					CProp prop = CreateProp((PropData)data);
 					m_allEnitityList.Add(prop);
 					creature = prop;
 					m_propList.Add(prop);
@@ -243,7 +243,7 @@ namespace GameLogical.GameEnitity
         //名称：CreatePlayer
         //功能：创建玩家
         //--------------------------------------------
-        protected CPlayer CreatePlayer(PlayerData moudleID)
+        protected CPlayer CreatePlayer(PlayerData data)
         {
             // Sprite names follow the chosen boat. For example, boatId 2 gives "dragons2" for the
             // body and "tap2" for the head.
@@ -255,13 +255,13 @@ namespace GameLogical.GameEnitity
             // Parented under the UI root, so srcPos and srcScale are in UI local units.
             nObj.transform.parent = UIManager.GetInstance().UIParent;
 
-            nObj.transform.localPosition = moudleID.srcPos;
-            nObj.transform.localScale = moudleID.srcScale;
+            nObj.transform.localPosition = data.srcPos;
+            nObj.transform.localScale = data.srcScale;
 
             // obj has to be set before Init, which copies it into the player.
-            moudleID.obj = nObj;
+            data.obj = nObj;
             CPlayer creature = new CPlayer();
-            creature.Init(moudleID);
+            creature.Init(data);
 
             return creature;
         }
@@ -270,23 +270,23 @@ namespace GameLogical.GameEnitity
         //名称：CreateBullet
         //功能：创建子弹
         //--------------------------------------------
-        protected CBullet CreateBullet(BulletData moudleID)
+        protected CBullet CreateBullet(BulletData data)
         {
             GameObject obj = resourcesMgr.GetInstance().GetGameObject("Bullet");
             GameObject nObj = UnityEngine.GameObject.Instantiate(obj);
 
             // Parented under the shooter's BulletList child but placed by world position, so
             // srcPos is a world point.
-            nObj.transform.parent = moudleID.m_Shoot.GetRenderObject().transform.FindChild("BulletList");
-            nObj.transform.position = moudleID.srcPos;
+            nObj.transform.parent = data.m_Shoot.GetRenderObject().transform.FindChild("BulletList");
+            nObj.transform.position = data.srcPos;
 
-            nObj.transform.localScale = moudleID.srcScale;
-            nObj.transform.localRotation = moudleID.m_Shoot.m_object.transform.FindChild("Gun").localRotation;
-            nObj.name = moudleID.id;
+            nObj.transform.localScale = data.srcScale;
+            nObj.transform.localRotation = data.m_Shoot.m_object.transform.FindChild("Gun").localRotation;
+            nObj.name = data.id;
 
-            moudleID.obj = nObj;
+            data.obj = nObj;
             CBullet creature = new CBullet();
-            creature.Init(moudleID);
+            creature.Init(data);
 
             // The shot sound is loaded for every bullet and played on the main camera's
             // AudioSource, replacing whatever clip it held. The main camera needs that component.
@@ -302,20 +302,20 @@ namespace GameLogical.GameEnitity
         //名称：CreateShoot
         //功能：创建怪物
         //--------------------------------------------
-        protected CShoot CreateShoot(ShootData moudleID)
+        protected CShoot CreateShoot(ShootData data)
         {
             GameObject obj = resourcesMgr.GetInstance().GetGameObject("Monster");
             GameObject nObj = UnityEngine.GameObject.Instantiate(obj);
 
             nObj.transform.parent = UIManager.GetInstance().UIParent;
-            nObj.transform.localPosition = moudleID.m_Position;
+            nObj.transform.localPosition = data.m_Position;
             // Shooters always get 0.7 scale and no rotation, whatever srcScale holds.
             nObj.transform.localScale = Vector3.one * 0.7f;
             nObj.transform.localRotation = Quaternion.Euler(new Vector3(0,0,0));
 
-            moudleID.obj = nObj;
+            data.obj = nObj;
             CShoot creature = new CShoot();
-            creature.Init(moudleID);
+            creature.Init(data);
 
             return creature;
         }
@@ -325,19 +325,19 @@ namespace GameLogical.GameEnitity
         //名称：CreateProp
         //功能：创建道具
         //--------------------------------------------
-        protected CProp CreateProp(PropData moudleID)
+        protected CProp CreateProp(PropData data)
         {
             // The prefab name carries the prop type; for example, type 3 loads "Prop3".
-            GameObject obj = resourcesMgr.GetInstance().GetGameObject("Prop" + moudleID.m_Type);
+            GameObject obj = resourcesMgr.GetInstance().GetGameObject("Prop" + data.m_Type);
             GameObject nObj = UnityEngine.GameObject.Instantiate(obj);
 
 			nObj.transform.parent = UIManager.GetInstance().UIParent;
 			nObj.transform.localScale = Vector3.one;
-            nObj.transform.localPosition = moudleID.m_Position;
+            nObj.transform.localPosition = data.m_Position;
 
-            moudleID.obj = nObj.transform;
+            data.obj = nObj.transform;
             CProp creature = new CProp();
-            creature.Init(moudleID);
+            creature.Init(data);
 
             return creature;
         }

@@ -22,15 +22,15 @@ namespace GameLogical.GameEnitity.AI
         public void Execute(CBullet type, float time)
         {
             type.m_object.transform.position += type.m_data.direct.normalized*time*type.speed;
-            Vector3 m_fVector11 = -type.m_object.transform.up;
-            Vector3 fparam3 = type.m_data.direct;
-            Vector3 v3 = Vector3.Cross(m_fVector11, fparam3);
-            float m_fAngle = Vector3.Angle(m_fVector11, fparam3);//求出两向量之间的夹角  
-            if (v3.z < 0)
+            Vector3 facing = -type.m_object.transform.up;
+            Vector3 direct = type.m_data.direct;
+            Vector3 normalVector = Vector3.Cross(facing, direct);
+            float angle = Vector3.Angle(facing, direct);//求出两向量之间的夹角  
+            if (normalVector.z < 0)
             {
-                m_fAngle = -m_fAngle;
+                angle = -angle;
             }
-            type.m_object.transform.localRotation = Quaternion.Euler(new Vector3(0f,0f,type.m_object.transform.localRotation.eulerAngles.z + m_fAngle));
+            type.m_object.transform.localRotation = Quaternion.Euler(new Vector3(0f,0f,type.m_object.transform.localRotation.eulerAngles.z + angle));
             if (!type.IsInBackground())
             {
                 type.Release();
