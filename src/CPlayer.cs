@@ -82,7 +82,7 @@ public class CPlayer : CCreature
                 // What the clamp at 0 kept back, a running slow has taken already: its end gives
                 // back that much less.
                 m_data.SpeedDpwnValu -= m_data.SpeedUpValu - (speed - GameDateMgr.GetInstance().changeSpeed) / 10;
-                UIManager.GetInstance().SetAnimationFrame(12);
+                UIManager.GetInstance().SetAnimationFrame(GameDateMgr.GetInstance().AnimateFrame);
                 m_data.SpeedUpCd = 0;
                 m_petAIData.SpeedUpCD = 0;
                 m_data.SpeedUpValu = 0;
@@ -101,7 +101,7 @@ public class CPlayer : CCreature
                 {
                     GameDateMgr.GetInstance().changeSpeed = m_data.SpeedDpwnValu;
                 }
-                UIManager.GetInstance().SetAnimationFrame(12);
+                UIManager.GetInstance().SetAnimationFrame(GameDateMgr.GetInstance().AnimateFrame);
                 m_data.SpeedDpwnCd = 0;
                 m_petAIData.SpeedDownCD = 0;
                 EnitityMgr.GetInstance().GetPlayer().m_object.transform.FindChild("SpeedUp").gameObject.SetActive(false);
@@ -115,7 +115,7 @@ public class CPlayer : CCreature
             if (m_petAIData.StopCD >= m_data.StopCd)
             {
                 GameDateMgr.GetInstance().IsStop = 1;
-                UIManager.GetInstance().SetAnimationFrame(12);
+                UIManager.GetInstance().SetAnimationFrame(GameDateMgr.GetInstance().AnimateFrame);
                 m_data.StopCd = 0;
                 m_petAIData.StopCD = 0;
             }

@@ -569,14 +569,14 @@ public class SceneManager : MonoBehaviour
         if (joyStick.localPosition.x > 2)
         {
 
-            nextpos = new Vector3(Singleton<GameLogical.GameEnitity.EnitityMgr>.GetInstance().GetPlayer().m_object.transform.transform.position.x + 0.009f * addsp, Singleton<GameLogical.GameEnitity.EnitityMgr>.GetInstance().GetPlayer().m_object.transform.position.y, 0);
+            nextpos = new Vector3(Singleton<GameLogical.GameEnitity.EnitityMgr>.GetInstance().GetPlayer().m_object.transform.position.x + 0.009f * addsp, Singleton<GameLogical.GameEnitity.EnitityMgr>.GetInstance().GetPlayer().m_object.transform.position.y, 0);
         }
         else
         {
-            nextpos = new Vector3(Singleton<GameLogical.GameEnitity.EnitityMgr>.GetInstance().GetPlayer().m_object.transform.transform.position.x - 0.009f * addsp, Singleton<GameLogical.GameEnitity.EnitityMgr>.GetInstance().GetPlayer().m_object.transform.position.y, 0);
+            nextpos = new Vector3(Singleton<GameLogical.GameEnitity.EnitityMgr>.GetInstance().GetPlayer().m_object.transform.position.x - 0.009f * addsp, Singleton<GameLogical.GameEnitity.EnitityMgr>.GetInstance().GetPlayer().m_object.transform.position.y, 0);
 
         }
-        Singleton<GameLogical.GameEnitity.EnitityMgr>.GetInstance().GetPlayer().m_object.transform.transform.position = nextpos;
+        Singleton<GameLogical.GameEnitity.EnitityMgr>.GetInstance().GetPlayer().m_object.transform.position = nextpos;
 
     }
 

@@ -35,7 +35,7 @@ namespace GameLogical.GameEnitity
         public BulletNormalMessage()
         {
             eventMessageModel = GameEvent.EventMessageModel.eEventMessageModel_Bullet;
-            eventMessageAction = 0;
+            eventMessageAction = (int)BulletState.eEventMessageType_Nornal;
         }
     }
 
@@ -47,7 +47,7 @@ namespace GameLogical.GameEnitity
         public BulletDieMessage()
         {
             eventMessageModel = GameEvent.EventMessageModel.eEventMessageModel_Bullet;
-            eventMessageAction = 1;
+            eventMessageAction = (int)BulletState.eEventMessageType_Die;
         }
     }
 }

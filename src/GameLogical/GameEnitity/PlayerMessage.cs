@@ -64,14 +64,14 @@ namespace GameLogical.GameEnitity
     }
 
     /// <summary>
-    /// SDK-model message whose action is the literal 4 and not a PlayerState value.
+    /// SDK-model message whose action is PlayerState's SDK value.
     /// </summary>
     public class SDKGetMessage : GameEvent.EventMessageBase
     {
         public SDKGetMessage()
         {
             eventMessageModel = GameEvent.EventMessageModel.eEventMessageModel_SDK;
-            eventMessageAction = 4;
+            eventMessageAction = (int)PlayerState.eEventMessageType_SDK;
         }
     }
     /// <summary>

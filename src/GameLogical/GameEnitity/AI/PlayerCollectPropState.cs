@@ -55,9 +55,9 @@ namespace GameLogical.GameEnitity.AI
                 {
                     for (int i = 0; i < EnitityMgr.GetInstance().GetPropsList().Count; i++)
                     {
-                        // Only props of type 3 or lower are pulled in, and each of them needs a
+                        // Only pickups, up to PROP_GRAIN, are pulled in, and each of them needs a
                         // TweenPosition.
-                        if (EnitityMgr.GetInstance().GetPropsList()[i].m_data.m_Type <=3 )
+                        if (EnitityMgr.GetInstance().GetPropsList()[i].m_data.m_Type <= (int)PropKind.PROP_GRAIN)
                         {
                             TweenPosition tp = EnitityMgr.GetInstance().GetPropsList()[i].GetRenderObject().GetComponent<TweenPosition>();
                             // Restarted every frame from where the prop is to where the player is
