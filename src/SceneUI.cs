@@ -185,7 +185,7 @@ public class SceneUI : MonoBehaviour
             SetButtonValu();
 
             PlayerGetMessage message = new PlayerGetMessage();
-            // Message type 2 asks the player entity to heal.
+            // Message type 2 is the bomb: PlayerShootState hits the boats ahead.
             message.type = 2;
             Singleton<EnitityMgr>.GetInstance().GetPlayer().OnMessage(message);
             transform.FindChild("Skill/Drug/Sprite").GetComponent<GoCD>().inist();

@@ -8,7 +8,7 @@ using GameLogical;
 using UnityEngine;
 using Xunit;
 
-// Jobs 1 to 14: the main menu.
+// The main menu.
 public class MenuTest : GameTest
 {
     [Fact]

@@ -10,7 +10,8 @@ using GameLogical.GameEnitity.AI;
 using UnityEngine;
 using Xunit;
 
-// Jobs 26 to 30, the rules of the types the first commit lacked, and double gold.
+// The parts under the menu and the race: events, bullets, props, scenery scripts, SDK calls, the
+// tables, and double gold.
 public class PartsTest : GameTest
 {
     class Listener : IEvent

@@ -3,7 +3,7 @@ using GameLogical.GameEnitity.AI;
 using UnityEngine;
 using Xunit;
 
-// Jobs 15 to 25: the race.
+// The race.
 public class RaceTest : GameTest
 {
     [Fact]
