@@ -281,14 +281,14 @@ namespace common
                     }
                     break;
                 case CsvType.CSV_TYPE_SHOP:
-                    ShopMoudleData shopid = new ShopMoudleData(dic);
-                    if (dataDic.ContainsKey(shopid.id))
+                    ShopMoudleData shopData = new ShopMoudleData(dic);
+                    if (dataDic.ContainsKey(shopData.id))
                     {
-                        Debug.LogError("shop moudle data have same id:" + shopid.id);
+                        Debug.LogError("shop moudle data have same id:" + shopData.id);
                     }
                     else
                     {
-                        dataDic.Add(shopid.id, shopid);
+                        dataDic.Add(shopData.id, shopData);
                     }
                     break;
             }
