@@ -23,9 +23,8 @@ namespace GameLogical.GameEnitity.AI
         {
             type.m_object.transform.position += type.m_data.direct.normalized*time*type.speed;
             Vector3 facing = -type.m_object.transform.up;
-            Vector3 direct = type.m_data.direct;
-            Vector3 normalVector = Vector3.Cross(facing, direct);
-            float angle = Vector3.Angle(facing, direct);//求出两向量之间的夹角  
+            Vector3 normalVector = Vector3.Cross(facing, type.m_data.direct);
+            float angle = Vector3.Angle(facing, type.m_data.direct);//求出两向量之间的夹角  
             if (normalVector.z < 0)
             {
                 angle = -angle;
